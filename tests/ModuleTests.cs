@@ -50,12 +50,12 @@ namespace Tests
         }
 
         [Theory]
-        [InlineData( "MAINPOWERON" )]
-        [InlineData( "MAINPOWEROFF" )]
-        public void PowerClearsMuteHeadphoneAndVolumeFeedback( string line )
+        [InlineData( "MAINPOWERON", "mute1\rphones0\r" )]
+        [InlineData( "MAINPOWEROFF", "mute0\rphones1\r" )]
+        public void PowerClearsMuteHeadphoneAndVolumeFeedback( string line, string replies )
         {
             Host host = Start();
-            host.Drive( "COMMSRX mute0\rphones0\rvolume30\rbass2\r" );
+            host.Drive( "COMMSRX " + replies + "volume30\rbass2\r" );
             host.Drive( line );
             Assert.Equal( "MAINPOWERISON=0 MAINPOWERISOFF=0 MUTEISON=0 MUTEISOFF=0 HEADPHONEISON=0 HEADPHONEISOFF=0 "
                 + "CURRENTSOURCE=0 CURRENTVOLUME=0 CURRENTBASS=2", host.Feedback() );
