@@ -200,8 +200,7 @@ namespace Crestron.Logos.SplusObjects
         public void RemoveFromList()
         {
             timer.Dispose();
-            if ( owner.PendingWaits.TryGetValue( name, out Wait pending ) && pending == this )
-                owner.PendingWaits.Remove( name );
+            owner.PendingWaits.Remove( name );
         }
     }
 

@@ -30,8 +30,6 @@ namespace Tests
         }
 
         [Theory]
-        [InlineData( "MAINPOWERON", "power1\r" )]
-        [InlineData( "MAINPOWEROFF", "power0\r" )]
         [InlineData( "MUTEON", "mute1\r" )]
         [InlineData( "MUTEOFF", "mute0\r" )]
         [InlineData( "HEADPHONEON", "phones1\r" )]
@@ -50,13 +48,14 @@ namespace Tests
         }
 
         [Theory]
-        [InlineData( "MAINPOWERON", "mute1\rphones0\r" )]
-        [InlineData( "MAINPOWEROFF", "mute0\rphones1\r" )]
-        public void PowerClearsMuteHeadphoneAndVolumeFeedback( string line, string replies )
+        [InlineData( "MAINPOWERON", "mute1\rphones0\r", "power1\r" )]
+        [InlineData( "MAINPOWEROFF", "mute0\rphones1\r", "power0\r" )]
+        public void PowerSendsItsCommandAndClearsMuteHeadphoneAndVolumeFeedback( string line, string replies, string expected )
         {
             Host host = Start();
             host.Drive( "COMMSRX " + replies + "volume30\rbass2\r" );
             host.Drive( line );
+            Assert.Equal( expected, Sent() );
             Assert.Equal( "MAINPOWERISON=0 MAINPOWERISOFF=0 MUTEISON=0 MUTEISOFF=0 HEADPHONEISON=0 HEADPHONEISOFF=0 "
                 + "CURRENTSOURCE=0 CURRENTVOLUME=0 CURRENTBASS=2", host.Feedback() );
         }
